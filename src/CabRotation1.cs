@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Same as the other cab control but turns the opposite way.
+/// </summary>
+public class CabRotation1 : MonoBehaviour {
+	
+	private RaycastHit hit;
+	private Ray ray;
+	public GameObject cab;
+	
+	public Camera cmra;
+	public GameObject ExcavatorSound;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		ray = cmra.ScreenPointToRay(Input.mousePosition);
+				
+				if(Physics.Raycast(ray,out hit))
+				{
+					if(Input.GetMouseButton(0) && hit.collider.gameObject == gameObject)
+					{
+							cab.transform.Rotate(new Vector3(0,15 * Time.deltaTime,0));
+                            ExcavatorSound.SetActive(true);
+							
+					}
+					// Release elsewhere leaves the engine sound on.
+					if (Input.GetMouseButtonUp(0) && (hit.collider.gameObject == gameObject))
+					{
+                        ExcavatorSound.SetActive(false);
+                    }
+				}
+	}
+}
