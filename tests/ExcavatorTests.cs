@@ -16,68 +16,58 @@ public class ExcavatorTests : SceneTest
 		bucket = new GameObject("Bucket");
 	}
 
-	BoomRotation BoomControl()
+	void AddBoomControl()
 	{
 		var control = Box("Boom Control", "Untagged").gameObject.AddComponent<BoomRotation>();
-		control.cmra = camera;
-		control.ExcavatorSound = sound;
-		control.Boom = boom;
-		control.dipper = dipper;
-		control.bucket = bucket;
-		return control;
+		(control.cmra, control.ExcavatorSound, control.Boom, control.dipper, control.bucket) = (camera, sound, boom, dipper, bucket);
 	}
 
-	void AssertAngles(float boomX, float dipperX, float bucketX)
+	// Boom, dipper and bucket angles about x.
+	void AssertAngles(Vector3 expected)
 	{
-		Assert.Equal(boomX, boom.transform.localEulerAngles.x, 3);
-		Assert.Equal(dipperX, dipper.transform.localEulerAngles.x, 3);
-		Assert.Equal(bucketX, bucket.transform.localEulerAngles.x, 3);
+		Assert.Equal(expected.x, boom.transform.localEulerAngles.x, 3);
+		Assert.Equal(expected.y, dipper.transform.localEulerAngles.x, 3);
+		Assert.Equal(expected.z, bucket.transform.localEulerAngles.x, 3);
+	}
+
+	// The angles after one frame, then at the limits; the sound while held.
+	void HoldUntilTheLimits(Vector3 afterOneFrame, Vector3 limits)
+	{
+		Input.mouseButtonHeld = true;
+		Play(1, 0.1f);
+		AssertAngles(afterOneFrame);
+		Assert.True(sound.activeSelf);
+		Play(60, 0.1f);
+		AssertAngles(limits);
+		Input.mouseButtonHeld = false;
+		Play(1, 0.1f);
+		Assert.False(sound.activeSelf);
 	}
 
 	[Fact]
 	public void HoldingTheBoomControlLowersTheArmToItsLimits()
 	{
-		BoomControl();
-		Input.mouseButtonHeld = true;
-		Play(1, 0.1f);
-		AssertAngles(358.5f, 358.5f, 357.5f);
-		Assert.True(sound.activeSelf);
-		Play(60, 0.1f);
-		AssertAngles(341, 291, 301);
-		Input.mouseButtonHeld = false;
-		Play(1, 0.1f);
-		Assert.False(sound.activeSelf);
+		AddBoomControl();
+		HoldUntilTheLimits(new Vector3(358.5f, 358.5f, 357.5f), new Vector3(341, 291, 301));
 	}
 
 	[Fact]
 	public void HoldingTheBucketControlRaisesTheArmToItsLimits()
 	{
 		var control = Box("Bucket Control", "Untagged").gameObject.AddComponent<BucketRotation>();
-		control.cmra = camera;
-		control.ExcavatorSound = sound;
-		control.Boom = boom;
-		control.dipper = dipper;
-		control.bucket = bucket;
-		Input.mouseButtonHeld = true;
-		Play(1, 0.1f);
-		AssertAngles(1.5f, 1.5f, 2.5f);
-		Assert.True(sound.activeSelf);
-		Play(60, 0.1f);
-		AssertAngles(29, 29, 69);
-		Input.mouseButtonHeld = false;
-		Play(1, 0.1f);
-		Assert.False(sound.activeSelf);
+		(control.cmra, control.ExcavatorSound, control.Boom, control.dipper, control.bucket) = (camera, sound, boom, dipper, bucket);
+		HoldUntilTheLimits(new Vector3(1.5f, 1.5f, 2.5f), new Vector3(29, 29, 69));
 	}
 
 	[Fact]
 	public void NothingMovesWithoutTheButtonHeldOnTheControlItself()
 	{
-		BoomControl();
+		AddBoomControl();
 		Play(1);
 		Box("Cab Window", "Untagged", z: -50);
 		Input.mouseButtonHeld = true;
 		Play(1);
-		AssertAngles(0, 0, 0);
+		AssertAngles(new Vector3());
 		Assert.False(sound.activeSelf);
 	}
 
