@@ -15,9 +15,9 @@ public class DriveTests : SceneTest
 		bus.transform.position = new Vector3(0, 10, 0);
 		bus.gameObject.AddComponent<Rigidbody>().mass = 10000;
 		bus.gameObject.AddComponent<AudioSource>().enabled = false;
-		var road = bus.gameObject.AddComponent<CollisionWithBrick>();
-		road.rocks = new GameObject[0];
-		road.road = new GameObject("Road");
+		var clearing = bus.gameObject.AddComponent<CollisionWithBrick>();
+		clearing.rocks = new GameObject[0];
+		clearing.road = new GameObject("Road");
 		bus.endPosition = Hidden("End Position");
 		bus.arrow = new GameObject("Arrow");
 		bus.wheels = new Transform[10];

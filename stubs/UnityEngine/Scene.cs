@@ -1,6 +1,5 @@
 // A plain stand-in for the Unity engine: objects, components and the frame loop that Unity runs
 // for the scripts in src/. No rendering; see README.md.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
