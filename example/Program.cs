@@ -45,14 +45,13 @@ var right = Box("Cab Right", "Untagged", 30, 100).AddComponent<CabRotation1>();
 
 var hud = new GameObject("Hud Camera").AddComponent<HudCameraScript>();
 (hud.steering, hud.objectiveBar, hud.levelComplete) = (Hidden("Steering Wheel"), Hidden("Objective Bar"), Hidden("Level Complete"));
-var rockHolder = new GameObject("Rocks") { tag = "RockHolder" };
+new GameObject("Rocks") { tag = "RockHolder" };
 var bus = new GameObject("Bus").AddComponent<DriveScript>();
 bus.transform.position = new Vector3(0, 10, 0);
 bus.gameObject.AddComponent<Rigidbody>().mass = 10000;
 bus.gameObject.AddComponent<AudioSource>().enabled = false;
 var clearing = bus.gameObject.AddComponent<CollisionWithBrick>();
 (clearing.rocksCount, clearing.rocks, clearing.road) = (2, new[] { new GameObject("Rock 1"), new GameObject("Rock 2") }, new GameObject("Road"));
-Array.ForEach(clearing.rocks, rock => rock.transform.parent = rockHolder.transform);
 (bus.endPosition, bus.arrow, bus.wheels) = (Hidden("End Position"), Hidden("Arrow"), new Transform[10]);
 for (int i = 0; i < 10; i++)
 {
