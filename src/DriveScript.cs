@@ -44,6 +44,7 @@ public class DriveScript : MonoBehaviour {
 
 	GameObject rocksHolder;
 	CollisionWithBrick rocksScritObj;
+	bool roadShown;
 
 	//Start Function
 	void Start () {
@@ -81,8 +82,9 @@ public class DriveScript : MonoBehaviour {
 
 	void Update(){
 
-        if (rocksScritObj.isRoadActive)
+        if (rocksScritObj.isRoadActive && !roadShown)
         {
+            roadShown = true;
             endPosition.SetActive(true);
             arrow.SetActive(true);
         }

@@ -112,6 +112,9 @@ public class DriveTests : SceneTest
 		Play(1);
 		Assert.True(bus.endPosition.activeSelf);
 		Assert.True(bus.arrow.activeSelf);
+		bus.gameObject.SendMessage("OnTriggerEnter", Box("Arrow Off", "DisableArrow", 100));
+		Play(1);
+		Assert.False(bus.arrow.activeSelf);
 	}
 
 	[Fact]
