@@ -76,13 +76,11 @@ public class BoomRotation : MonoBehaviour {
                             }
                         }
 					}
-					// Sound stops only if the button is released while still over this part;
-					// releasing elsewhere leaves it playing.
-					if (Input.GetMouseButtonUp(0) && (hit.collider.gameObject ==gameObject)) 
-					{
-                        
-                        ExcavatorSound.SetActive(false);
-                    }
 				}
+				if (Input.GetMouseButtonUp(0)) 
+				{
+                    
+                    ExcavatorSound.SetActive(false);
+                }
 	}
 }

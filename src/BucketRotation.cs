@@ -74,10 +74,10 @@ private Ray ray;
                             }
                         }
                     }
-					if (Input.GetMouseButtonUp(0) && (hit.collider.gameObject == gameObject))
-					{
-                        ExcavatorSound.SetActive(false);
-                    }
 				}
+				if (Input.GetMouseButtonUp(0))
+				{
+                    ExcavatorSound.SetActive(false);
+                }
 }
 }

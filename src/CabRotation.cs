@@ -29,11 +29,10 @@ public class CabRotation : MonoBehaviour {
                             ExcavatorSound.SetActive(true);
 							
 					}
-					// Sound only turns off on release over this object.
-					if (Input.GetMouseButtonUp(0) && (hit.collider.gameObject == gameObject))
-					{
-                        ExcavatorSound.SetActive(false);
-                    }
 				}
+				if (Input.GetMouseButtonUp(0))
+				{
+                    ExcavatorSound.SetActive(false);
+                }
 	}
 }

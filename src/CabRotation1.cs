@@ -30,11 +30,10 @@ public class CabRotation1 : MonoBehaviour {
                             ExcavatorSound.SetActive(true);
 							
 					}
-					// Release elsewhere leaves the engine sound on.
-					if (Input.GetMouseButtonUp(0) && (hit.collider.gameObject == gameObject))
-					{
-                        ExcavatorSound.SetActive(false);
-                    }
 				}
+				if (Input.GetMouseButtonUp(0))
+				{
+                    ExcavatorSound.SetActive(false);
+                }
 	}
 }
