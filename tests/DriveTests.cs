@@ -104,15 +104,16 @@ public class DriveTests : SceneTest
 	[Fact]
 	public void OpenRoadShowsTheEndAndTheArrowUntilTheArrowTrigger()
 	{
+		var arrowOff = Box("Arrow Off", "DisableArrow", 100);
 		Play(1);
-		bus.gameObject.SendMessage("OnTriggerEnter", Box("Arrow Off", "DisableArrow", 100));
+		bus.gameObject.SendMessage("OnTriggerEnter", arrowOff);
 		Assert.False(bus.arrow.activeSelf);
 		Assert.False(bus.endPosition.activeSelf);
 		bus.gameObject.SendMessage("OnTriggerEnter", Box("Brick", "Bricks Collider", 100));
 		Play(1);
 		Assert.True(bus.endPosition.activeSelf);
 		Assert.True(bus.arrow.activeSelf);
-		bus.gameObject.SendMessage("OnTriggerEnter", Box("Arrow Off", "DisableArrow", 100));
+		bus.gameObject.SendMessage("OnTriggerEnter", arrowOff);
 		Play(1);
 		Assert.False(bus.arrow.activeSelf);
 	}
