@@ -39,7 +39,7 @@ public class DriveScript : MonoBehaviour {
 	private float reverseSpeed=-25.0f;
 	public GameObject endPosition;
 	public GameObject arrow;
-	int Platform; 
+	RuntimePlatform Platform; 
 	GameObject gameplay;
 
 	GameObject rocksHolder;
@@ -52,7 +52,7 @@ public class DriveScript : MonoBehaviour {
 
         StartCoroutine("waitfun");
 		rocksHolder = GameObject.FindWithTag("RockHolder");
-		Platform = (int)Application.platform;
+		Platform = Application.platform;
 		rocksScritObj = gameObject.GetComponent<CollisionWithBrick>();
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		hudScript = hudCameraObj.GetComponent("HudCameraScript") as HudCameraScript;	
@@ -109,7 +109,7 @@ public class DriveScript : MonoBehaviour {
 		power = accelerator * enginePower * engineStart;
 		
 		// This keyboard branch overwrites the power set just above.
-		if(Platform == 7){ 
+		if(Platform == RuntimePlatform.WindowsEditor){ 
 			power = Input.GetAxis("Vertical") * enginePower;
 			steer = Input.GetAxis("Horizontal") * maxSteer;
 			
