@@ -91,11 +91,10 @@ public class DriveScript : MonoBehaviour {
 		
 		rigidbody.centerOfMass = centerOfMass;
 		
-		Vector3 fwd = transform.TransformDirection (Vector3.up);
-		Vector3 frd = transform.TransformDirection (Vector3.forward);
+		Vector3 up = transform.TransformDirection (Vector3.up);
 		
 		// Casts 300 units down and marks the end once the bus is over an EndPoint.
-		if (Physics.Raycast (transform.position, -fwd, out hit, 300)) {
+		if (Physics.Raycast (transform.position, -up, out hit, 300)) {
 			Debug.DrawLine( transform.position, hit.point, Color.red);
 
 			if(hit.collider.gameObject.tag == "EndPoint"){
