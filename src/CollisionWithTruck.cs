@@ -19,7 +19,7 @@ public class CollisionWithTruck : MonoBehaviour {
 		// Requires an object named "Hud Camera" with HudCameraScript in the scene, or later calls
 		// throw.
 		hudCameraObj =GameObject.Find("Hud Camera");								
-        hudScript = hudCameraObj.GetComponent("HudCameraScript") as HudCameraScript; 
+        hudScript = hudCameraObj.GetComponent<HudCameraScript>(); 
 	}
 	
 	void OnTriggerEnter(Collider other)

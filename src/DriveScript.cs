@@ -55,7 +55,7 @@ public class DriveScript : MonoBehaviour {
 		Platform = Application.platform;
 		rocksScritObj = gameObject.GetComponent<CollisionWithBrick>();
 		hudCameraObj = GameObject.Find ("Hud Camera");
-		hudScript = hudCameraObj.GetComponent("HudCameraScript") as HudCameraScript;	
+		hudScript = hudCameraObj.GetComponent<HudCameraScript>();	
 
 		tiltControls();
 
@@ -224,7 +224,7 @@ public class DriveScript : MonoBehaviour {
 	}
 	
 	WheelCollider GetCollider (int n) {
-		return (WheelCollider)wheels[n].transform.gameObject.GetComponent("WheelCollider");
+		return wheels[n].GetComponent<WheelCollider>();
 	}
 	
     private void CheckLevels()
