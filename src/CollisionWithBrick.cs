@@ -40,7 +40,7 @@ public class CollisionWithBrick : MonoBehaviour {
             {
                 for (int i = 0; i < rocks.Length; i++)
                 {
-                    rocks[i].gameObject.SetActive(false);
+                    rocks[i].SetActive(false);
                 }
                 road.SetActive(true);
                 isRoadActive = true;

@@ -15,7 +15,7 @@ public class DestroyTimerController : MonoBehaviour {
 		
 		// Counted from object start, so the default 15 removes it after fifteen seconds of play
 		// time.
-		if(destroyAfter<=(timer))
+		if(destroyAfter<=timer)
 		{
 			Destroy(this.gameObject);
 		}
