@@ -23,7 +23,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
